@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[RequireComponent(typeof(AudioSource))]
+public class SoundEffects : MonoBehaviour
+{
+
+    public AudioClip cashIn;
+    AudioSource audioSfxPlayer;
+
+    void Awake()
+    {
+        audioSfxPlayer = GetComponent<AudioSource>();
+    }
+    // Use this for initialization
+    void Start()
+    {
+        // Parented to a camera found in the scene so that one-shot effects play from the view.
+        var c = FindObjectOfType<Camera>();
+        var t = c.transform;
+        transform.parent = t;        
+        transform.position = Vector3.zero;
+    }
+
+    public void Play(AudioClip clip)
+    {
+        audioSfxPlayer.PlayOneShot(clip);
+    }
+}
