@@ -15,6 +15,7 @@ public class GiftsPanel : MonoBehaviour
 
     public void Show()
     {
+        RefreshPanelUI();
         gameObject.SetActive(true);
     }
 

@@ -285,7 +285,7 @@ public class PlayerOnBikeController : PlayerVehicleController, PlayerVehicle
     {
         // Coasting stops within 1 of minSpeed. For example, with minSpeed 10 the speed holds once
         // it is below 11.
-        if (currentSpeed < minSpeed + 1)
+        if (this.currentSpeed < minSpeed + 1)
             return;
         
         float currentSpeed = Mathf.Clamp(this.currentSpeed + deceleration * Time.deltaTime, minSpeed, maxSpeed);

@@ -1,0 +1,4 @@
+public interface OvertakeListener
+{
+    void OnOvertakeDone(float speed);
+}

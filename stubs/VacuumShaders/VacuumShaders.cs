@@ -1,0 +1,4 @@
+// Stand-in for the VacuumShaders asset: only the namespaces that SimpleMeshCombineMaster imports.
+namespace VacuumShaders.TerrainToMesh
+{
+}
