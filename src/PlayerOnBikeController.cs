@@ -308,12 +308,12 @@ public class PlayerOnBikeController : PlayerVehicleController, PlayerVehicle
 
         Quaternion playerRotation, cameraRotation;
         // At a road edge, a lean toward the fence is dropped and the bike straightens.
-        if (transform.position.x == -roadXLimit && zRotation < 0)
+        if (transform.position.x == -roadXLimit && zRotation > 0)
         {
             playerRotation = Quaternion.Euler(new Vector3(0, 0, 0));
             cameraRotation = Quaternion.Euler(new Vector3(0, 0, 0));
         }
-        else if (transform.position.x == roadXLimit && zRotation > 0)
+        else if (transform.position.x == roadXLimit && zRotation < 0)
         {
             playerRotation = Quaternion.Euler(new Vector3(0, 0, 0));
             cameraRotation = Quaternion.Euler(new Vector3(0, 0, 0));
