@@ -208,7 +208,9 @@ public class GameTests : Run
         }
         slow.SetSpeed(10);
         fast.SetSpeed(17);
+        float slowZ = slow.transform.position.z;
         Do("wait 0.1");
+        Assert.Equal(slowZ + 1, slow.transform.position.z, 3);
         Assert.Equal(TrafficGenerator.LANES[1], slow.transform.position.x);
         Assert.NotEqual(TrafficGenerator.LANES[1], fast.transform.position.x);
     }
