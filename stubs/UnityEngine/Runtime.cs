@@ -85,14 +85,12 @@ namespace UnityEngine
     public class Collider : Component
     {
         public Vector3 size = Vector3.one;
-        internal Vector3 min { get { return transform.position - size * 0.5f; } }
-        internal Vector3 max { get { return transform.position + size * 0.5f; } }
 
-        internal bool Contains(Vector3 p)
+        /// <summary>The box's lowest and highest corners, from one read of the transform.</summary>
+        internal Vector3[] Bounds()
         {
-            for (int i = 0; i < 3; i++)
-                if (p[i] < min[i] || p[i] > max[i]) return false;
-            return true;
+            Vector3 p = transform.position, half = size * 0.5f;
+            return new[] { p - half, p + half };
         }
     }
 
@@ -112,11 +110,12 @@ namespace UnityEngine
             hit = new RaycastHit { distance = float.MaxValue };
             foreach (Collider c in Engine.Active<Collider>())
             {
-                if (c.Contains(origin)) continue;
+                Vector3[] box = c.Bounds();
+                if (Enumerable.Range(0, 3).All(i => box[0][i] <= origin[i] && origin[i] <= box[1][i])) continue;
                 float near = 0, far = maxDistance;
                 for (int i = 0; i < 3; i++)
                 {
-                    float a = (c.min[i] - origin[i]) / direction[i], b = (c.max[i] - origin[i]) / direction[i];
+                    float a = (box[0][i] - origin[i]) / direction[i], b = (box[1][i] - origin[i]) / direction[i];
                     if (float.IsNaN(a) || float.IsNaN(b)) { near = far + 1; break; }
                     near = Math.Max(near, Math.Min(a, b));
                     far = Math.Min(far, Math.Max(a, b));
@@ -130,10 +129,11 @@ namespace UnityEngine
         {
             foreach (Collider c in Engine.Active<Collider>())
             {
+                Vector3[] box = c.Bounds();
                 float d = 0;
                 for (int i = 0; i < 3; i++)
                 {
-                    float e = Math.Max(0, Math.Max(c.min[i] - position[i], position[i] - c.max[i]));
+                    float e = Math.Max(0, Math.Max(box[0][i] - position[i], position[i] - box[1][i]));
                     d += e * e;
                 }
                 if (d <= radius * radius) return true;
@@ -145,10 +145,11 @@ namespace UnityEngine
         internal static void SendTriggers()
         {
             List<Collider> all = Engine.Active<Collider>().ToList();
+            List<Vector3[]> boxes = all.Select(c => c.Bounds()).ToList();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
-                    if (Enumerable.Range(0, 3).All(k => all[i].min[k] < all[j].max[k] && all[j].min[k] < all[i].max[k]))
+                    if (Enumerable.Range(0, 3).All(k => boxes[i][0][k] < boxes[j][1][k] && boxes[j][0][k] < boxes[i][1][k]))
                         now.Add((all[i], all[j]));
             foreach ((Collider a, Collider b) in now.Except(touching).ToList())
             {
