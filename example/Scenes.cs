@@ -176,10 +176,12 @@ public static class Scenes
         speedometer.label = Label("speed", speedometer.transform);
 
         TrafficGenerator traffic = Add<TrafficGenerator>("traffic");
+        // The vehicle prefabs: kept inactive, out of play; the generator fills its pool with copies.
         traffic.vehicles = new TrafficVehicleController[3];
         for (int i = 0; i < traffic.vehicles.Length; i++)
         {
-            GameObject car = Obj("car" + (i + 1), traffic.transform);
+            GameObject car = Obj("car" + (i + 1));
+            car.SetActive(false);
             car.tag = "traffic";
             car.AddComponent<Overtakee>();
             car.AddComponent<Collider>().size = new Vector3(2, 2, 4);

@@ -120,7 +120,7 @@ public class MainMenu : MonoBehaviour
             }
 
             settings.SetActive(true);
-            settings.GetComponent<CanvasGroup>().alpha = Mathf.Lerp(settings.GetComponent<CanvasGroup>().alpha, 0f, Time.deltaTime * 1.1f);
+            settings.GetComponent<CanvasGroup>().alpha = Mathf.Lerp(settings.GetComponent<CanvasGroup>().alpha, 1f, Time.deltaTime * 1.1f);
         }
     }
 

@@ -27,8 +27,8 @@ public class Overtaker : MonoBehaviour
     {        
         bool hited = false;
         RaycastHit hit;
-        // Left is cast first. When it hits, the right side is not checked that frame.
-        if(Physics.Raycast(player.COM().position, Vector3.left, out hit, distance))
+        // Left is cast first. When it hits a tagged vehicle, the right side is not checked that frame.
+        if(Physics.Raycast(player.COM().position, Vector3.left, out hit, distance) && hit.collider.tag == overtakenVehiclesTag)
         {
             hited = true;
         }

@@ -73,6 +73,8 @@ public class PlayerOnBikeController : PlayerVehicleController, PlayerVehicle
 
     void FixedUpdate()
     {        
+        if (state == State.DESTROYED)
+            return;
         currentDistance += currentSpeed * Time.deltaTime * .1f;
     }
 
@@ -211,10 +213,12 @@ public class PlayerOnBikeController : PlayerVehicleController, PlayerVehicle
         if (Input.GetKey(KeyCode.UpArrow))
         {
             UserInput.throttle = true;
+            UserInput.brake = false;
         }
         else if (Input.GetKey(KeyCode.DownArrow))
         {
             UserInput.brake = true;
+            UserInput.throttle = false;
         }
         else
         {
@@ -228,10 +232,12 @@ public class PlayerOnBikeController : PlayerVehicleController, PlayerVehicle
         if (Input.GetKey(KeyCode.RightArrow))
         {
             UserInput.right = true;
+            UserInput.left = false;
         }
         else if (Input.GetKey(KeyCode.LeftArrow))
         {
             UserInput.left = true;
+            UserInput.right = false;
         }
         else
         {

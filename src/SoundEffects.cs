@@ -18,7 +18,7 @@ public class SoundEffects : MonoBehaviour
         var c = FindObjectOfType<Camera>();
         var t = c.transform;
         transform.parent = t;        
-        transform.position = Vector3.zero;
+        transform.localPosition = Vector3.zero;
     }
 
     public void Play(AudioClip clip)

@@ -57,7 +57,7 @@ public class TrafficGenerator : MonoBehaviour
             // Slots cycle through the vehicles by index. For example, 3 vehicles fill 20 slots as
             // 0,1,2,0,1,2,… Every slot starts inactive and PAUSED.
             int index = i % vehicles.Length;
-            Transform vehicle = vehicles[index].transform;
+            Transform vehicle = Instantiate(vehicles[index]).transform;
             vehicle.gameObject.SetActive(false);
             TrafficVehicleController trafficVehicle = vehicle.GetComponent<TrafficVehicleController>();
             trafficVehicle.playerTransform = playerTransform;
@@ -81,16 +81,16 @@ public class TrafficGenerator : MonoBehaviour
 
     private void GenerateVehicle(int laneIndex)
     {
-        if (vehicleCount > maxActiveVehicles)
+        if (vehicleCount >= maxActiveVehicles)
             return;
 
-        int index = Random.Range(0, vehiclesPool.Length - 1);
+        int index = Random.Range(0, vehiclesPool.Length);
         var vehicle = vehiclesPool[index];
         // When the picked slot is in use, only the next slot is tried. Otherwise nothing spawns
         // this frame.
         if (vehicle.gameObject.activeSelf)
         {
-            if (index < vehiclesPool.Length - 2)
+            if (index < vehiclesPool.Length - 1)
                 vehicle = vehiclesPool[index + 1];
             else
                 return;

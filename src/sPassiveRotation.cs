@@ -18,17 +18,26 @@ public class sPassiveRotation : MonoBehaviour
     /// second.
     /// </summary>
     public float rotationSpeed;
+    // The angles are kept here: read back from the rotation, they change form near 90 degrees.
+    private Vector3 angles;
+
+    void Start()
+    {
+        angles = transform.eulerAngles;
+    }
 
     // Update is called once per frame
     void Update () 
 	{
 		if (axis == RotationAxis.xAxis)
-            transform.eulerAngles += new Vector3(rotationSpeed, 0, 0);
+            angles += new Vector3(rotationSpeed, 0, 0);
         
         if (axis == RotationAxis.yAxis)
-            transform.eulerAngles += new Vector3(0, rotationSpeed, 0);
+            angles += new Vector3(0, rotationSpeed, 0);
 
         if (axis == RotationAxis.zAxis)
-            transform.eulerAngles += new Vector3(0, 0, rotationSpeed);
+            angles += new Vector3(0, 0, rotationSpeed);
+
+        transform.eulerAngles = angles;
     }
 }

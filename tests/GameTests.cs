@@ -24,7 +24,7 @@ public class GameTests : Run
     TrafficVehicleController Car(int index, float x, float aheadZ)
     {
         traffic.state = TrafficGenerator.State.PAUSED;
-        TrafficVehicleController car = traffic.vehicles[index];
+        TrafficVehicleController car = traffic.vehiclesPool[index];
         car.gameObject.SetActive(true);
         car.transform.position = new Vector3(x, 0, bike.transform.position.z + aheadZ);
         return car;
@@ -162,7 +162,8 @@ public class GameTests : Run
         };
         Do("wait 3");
         Assert.True(spawned > 0);
-        Assert.InRange(traffic.vehicles.Count(v => v.gameObject.activeSelf), 1, traffic.maxActiveVehicles);
+        Assert.InRange(traffic.vehiclesPool.Count(v => v.gameObject.activeSelf), 1, traffic.maxActiveVehicles);
+        Assert.Equal(traffic.totalVehiclesCount, traffic.vehiclesPool.Distinct().Count());
     }
 
     [Fact]
@@ -171,7 +172,7 @@ public class GameTests : Run
         Play();
         traffic.IsTwoWay = true;
         Do("wait 3");
-        TrafficVehicleController[] cars = traffic.vehicles.Where(v => v.gameObject.activeSelf).ToArray();
+        TrafficVehicleController[] cars = traffic.vehiclesPool.Where(v => v.gameObject.activeSelf).ToArray();
         Assert.NotEmpty(cars);
         foreach (TrafficVehicleController car in cars)
         {
@@ -300,6 +301,11 @@ public class GameTests : Run
         Do("wait 0.5");
         Assert.Equal(60, gas.eulerAngles.y, 2);
         Assert.Equal(0, gas.eulerAngles.x, 2);
+
+        sPassiveRotation spin = gas.GetComponent<sPassiveRotation>();
+        spin.axis = sPassiveRotation.RotationAxis.xAxis;
+        Do("wait 1");
+        Assert.Equal(Quaternion.Euler(new Vector3(120, 60, 0)).x, gas.rotation.x, 3);
     }
 
     [Fact]
@@ -308,10 +314,10 @@ public class GameTests : Run
         Play();
         traffic.state = TrafficGenerator.State.PAUSED;
         Tester tester = new GameObject("tester").AddComponent<Tester>();
-        tester.targetVehicles = traffic.vehicles.Take(2).ToArray();
+        tester.targetVehicles = traffic.vehiclesPool.Take(2).ToArray();
         tester.laneIndexes = new[] { 3, 0 };
         Do("wait 0.02");
-        Assert.Equal(TrafficGenerator.LANES[3], traffic.vehicles[0].transform.position.x);
-        Assert.Equal(TrafficGenerator.LANES[0], traffic.vehicles[1].transform.position.x);
+        Assert.Equal(TrafficGenerator.LANES[3], traffic.vehiclesPool[0].transform.position.x);
+        Assert.Equal(TrafficGenerator.LANES[0], traffic.vehiclesPool[1].transform.position.x);
     }
 }
