@@ -30,7 +30,7 @@ public class MainMenu : MonoBehaviour
         exitPanel.SetActive(false);
 
         // Bubble shows on about half of menu starts.
-        bool showBubble = Random.Range(0, 100) < 50 ? true : false;
+        bool showBubble = Random.Range(0, 100) < 50;
         moreGamesBubble.SetActive(showBubble);
 
         // The left side always runs first, so every start is registered; the dialog then appears

@@ -17,7 +17,7 @@ public class Reseter : MonoBehaviour
         for(int i = 0; i < coinHolders.Length; i++)
         {            
             // Range(0, 100) gives 0–99, so coins show about 49% of the time.
-            bool showCoins = Random.Range(0, 100) > 50 ? true : false;
+            bool showCoins = Random.Range(0, 100) > 50;
             coinHolders[i].SetActive(showCoins);
             if (showCoins)
             {

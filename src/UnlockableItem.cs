@@ -14,13 +14,13 @@ public class UnlockableItem : MonoBehaviour
             return;
 
         // Only a stored 1 under this id counts as unlocked.
-        int prefValue = PlayerPrefs.GetInt(id, (int) 0);
-        isUnlocked = (prefValue == 1) ? true : false;
+        int prefValue = PlayerPrefs.GetInt(id, 0);
+        isUnlocked = prefValue == 1;
     }
 
     public void Unlock()
     {
-        PlayerPrefs.SetInt(id, (int) 1);
+        PlayerPrefs.SetInt(id, 1);
         PlayerPrefs.Save();
         isUnlocked = true;
     }
