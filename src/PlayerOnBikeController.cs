@@ -271,31 +271,27 @@ public class PlayerOnBikeController : PlayerVehicleController, PlayerVehicle
     private void SpeedUp()
     {
         // Speed always stays within [minSpeed, maxSpeed].
-        float currentSpeed = Mathf.Clamp(this.currentSpeed + accelerationZ * Time.deltaTime, minSpeed, maxSpeed);
-        this.currentSpeed = currentSpeed;
+        currentSpeed = Mathf.Clamp(currentSpeed + accelerationZ * Time.deltaTime, minSpeed, maxSpeed);
     }
 
     private void SlowDown()
     {
-        float currentSpeed = Mathf.Clamp(this.currentSpeed + brakeDeccelerationZ * Time.deltaTime, minSpeed, maxSpeed);
-        this.currentSpeed = currentSpeed;
+        currentSpeed = Mathf.Clamp(currentSpeed + brakeDeccelerationZ * Time.deltaTime, minSpeed, maxSpeed);
     }
 
     private void FenceSlowDown()
     {
-        float currentSpeed = Mathf.Clamp(this.currentSpeed + fenceDeccelerationZ * Time.deltaTime, minSpeed, maxSpeed);
-        this.currentSpeed = currentSpeed;
+        currentSpeed = Mathf.Clamp(currentSpeed + fenceDeccelerationZ * Time.deltaTime, minSpeed, maxSpeed);
     }
 
     private void SpeedNormalize()
     {
         // Coasting stops within 1 of minSpeed. For example, with minSpeed 10 the speed holds once
         // it is below 11.
-        if (this.currentSpeed < minSpeed + 1)
+        if (currentSpeed < minSpeed + 1)
             return;
         
-        float currentSpeed = Mathf.Clamp(this.currentSpeed + deceleration * Time.deltaTime, minSpeed, maxSpeed);
-        this.currentSpeed = currentSpeed;
+        currentSpeed = Mathf.Clamp(currentSpeed + deceleration * Time.deltaTime, minSpeed, maxSpeed);
     }
 
     private void UpdateCarLights()

@@ -15,9 +15,7 @@ public class SoundEffects : MonoBehaviour
     void Start()
     {
         // Parented to a camera found in the scene so that one-shot effects play from the view.
-        var c = FindObjectOfType<Camera>();
-        var t = c.transform;
-        transform.parent = t;        
+        transform.parent = FindObjectOfType<Camera>().transform;
         transform.localPosition = Vector3.zero;
     }
 

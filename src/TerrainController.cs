@@ -34,12 +34,11 @@ public class TerrainController : MonoBehaviour
     {
         for (int i = 0; i < terrainParts.Length; i++)
         {
-            bool active = true;
             // Piece 0 stays where it is. Each later piece has its start point placed on the
             // previous piece's end.
             float z = (i < 1) ? terrainParts[i].GetStartPositionZ() : terrainParts[i - 1].GetEndPositionZ();
             terrainParts[i].transform.position = new Vector3(terrainParts[i].transform.position.x, terrainParts[i].transform.position.y, z - terrainParts[i].GetStartDelta());
-            terrainParts[i].gameObject.SetActive(active);
+            terrainParts[i].gameObject.SetActive(true);
         }
 
         lastActiveTerrainPartIndex = 1;
