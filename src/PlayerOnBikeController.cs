@@ -312,13 +312,13 @@ public class PlayerOnBikeController : PlayerVehicleController, PlayerVehicle
         // At a road edge, a lean toward the fence is dropped and the bike straightens.
         if (transform.position.x == -roadXLimit && zRotation > 0)
         {
-            playerRotation = Quaternion.Euler(new Vector3(0, 0, 0));
-            cameraRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+            playerRotation = Quaternion.Euler(Vector3.zero);
+            cameraRotation = Quaternion.Euler(Vector3.zero);
         }
         else if (transform.position.x == roadXLimit && zRotation < 0)
         {
-            playerRotation = Quaternion.Euler(new Vector3(0, 0, 0));
-            cameraRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+            playerRotation = Quaternion.Euler(Vector3.zero);
+            cameraRotation = Quaternion.Euler(Vector3.zero);
         }
         else
         {

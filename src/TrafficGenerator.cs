@@ -13,7 +13,7 @@ public class TrafficGenerator : MonoBehaviour
     public bool test;
     public bool IsTwoWay;
     /// <summary>
-    /// Four lane centres in X. Lane indexes 0–3 match Random.Range(0, 4).
+    /// Four lane centres in X, for lane indexes 0–3.
     /// </summary>
     public static float[] LANES = new float[4] { -5.08f, -1.79f, 1.79f, 5.08f };
     [HideInInspector]
@@ -76,7 +76,7 @@ public class TrafficGenerator : MonoBehaviour
             return;
 
         // One spawn attempt is made per frame, on lane 0–3.
-        GenerateVehicle(Random.Range(0, 4));
+        GenerateVehicle(Random.Range(0, LANES.Length));
     }
 
     private void GenerateVehicle(int laneIndex)

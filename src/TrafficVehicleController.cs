@@ -33,7 +33,7 @@ public class TrafficVehicleController : MonoBehaviour
 
     public void InitializeNormalDirection()
     {
-        transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        transform.rotation = Quaternion.Euler(Vector3.zero);
     }
 
     public void InitializeOppositeDirection()
